@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum AdroidActivityResultCodes
+{
+	/// <summary>
+	/// Values match Android's Activity result constants: OK is -1 and CANCELED is 0.
+	/// </summary>
+	RESULT_OK 				=  -1,
+	RESULT_CANCELED 		=   0,
+	RESULT_FIRST_USER 		=   1
+}

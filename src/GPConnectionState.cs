@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public enum GPConnectionState
+{
+	/// <summary>
+	/// Implicit values 0 to 3 in order; STATE_UNCONFIGURED is the default.
+	/// </summary>
+	STATE_UNCONFIGURED,
+	STATE_DISCONNECTED,
+	STATE_CONNECTING,
+	STATE_CONNECTED
+}
