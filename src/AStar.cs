@@ -170,9 +170,9 @@ public class AStar
 			
 		}
 		
-		// Reaching the end in 3 steps fills slots 0 to 3. The size then becomes 3 and slot 3 is
-		// set to null as the terminator.
-		m_CloseListSize = iCloseStackIndex-1;
+		// Reaching the end in 3 steps fills slots 0 to 3. The size then becomes 4, the number of
+		// tiles of the path, and slot 4 is set to null as the terminator.
+		m_CloseListSize = iCloseStackIndex;
 		m_CloseList[m_CloseListSize] = null;
 		
 		return m_CloseList;

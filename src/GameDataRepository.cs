@@ -127,7 +127,6 @@ public class GameDataRepository {
 		System.IO.File.CreateText(m_sFileName).Close();
 		
 		// 2. We create the first XML instance of the Levels!
-		m_xmlDoc.Save(m_sFileName);
 		// An XmlDocument takes only one root element, so a second call on the same document would
 		// throw here.
 		XmlElement iRootTag=(XmlElement)m_xmlDoc.AppendChild(m_xmlDoc.CreateElement("COWARDKNIGHT"));

@@ -13,8 +13,8 @@ public static class StaticGameSettings {
     /// </summary>
     public static int                               CoinsToAddWithFacebookShare = 10;
     
-    public static bool                              MusicOn                 = true;
-    public static bool                              FxOn                    = true;
+    public static bool                              MusicOn                 = PlayerPrefs.GetInt("Music", 1) == 1;
+    public static bool                              FxOn                    = PlayerPrefs.GetInt("Fx", 1) == 1;
     /// <summary>
     /// Volume cap from 0 to 1; 0.5 is half volume.
     /// </summary>
