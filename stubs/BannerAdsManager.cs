@@ -4,7 +4,6 @@ using System;
 static public class BannerAdsManager
 {
 	static public bool IsBannerShown;
-	static public bool IsFullScreen;
 
 	static public void InitBannerSystem()
 	{
@@ -14,7 +13,6 @@ static public class BannerAdsManager
 	{
 		bool lChanged = iShow != IsBannerShown;
 		IsBannerShown = iShow;
-		IsFullScreen = iFullScreen;
 		if (lChanged)
 			Console.WriteLine((iShow ? "banner on" : "banner off") + (iFullScreen ? " full screen" : ""));
 	}

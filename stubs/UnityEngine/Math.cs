@@ -25,7 +25,6 @@ namespace UnityEngine
 		static public Vector3 zero => new Vector3(0f, 0f, 0f);
 		static public Vector3 one => new Vector3(1f, 1f, 1f);
 		static public Vector3 up => new Vector3(0f, 1f, 0f);
-		static public Vector3 down => new Vector3(0f, -1f, 0f);
 		static public Vector3 left => new Vector3(-1f, 0f, 0f);
 		static public Vector3 right => new Vector3(1f, 0f, 0f);
 		static public Vector3 forward => new Vector3(0f, 0f, 1f);

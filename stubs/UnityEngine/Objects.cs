@@ -145,12 +145,6 @@ namespace UnityEngine
 		private Transform m_tParent;
 		private List<Transform> m_lChildren = new List<Transform>();
 
-		public Vector3 localPosition
-		{
-			get => m_vLocalPosition;
-			set => m_vLocalPosition = value;
-		}
-
 		public Vector3 localScale
 		{
 			get => m_vLocalScale;
@@ -277,17 +271,8 @@ namespace UnityEngine
 	{
 		private Material[] m_aMaterials = { new Material() };
 
-		public Material material
-		{
-			get => m_aMaterials[0];
-			set => m_aMaterials[0] = value;
-		}
-
-		public Material[] materials
-		{
-			get => m_aMaterials;
-			set => m_aMaterials = value;
-		}
+		public Material material => m_aMaterials[0];
+		public Material[] materials => m_aMaterials;
 	}
 
 	public class Material : Object
@@ -303,14 +288,10 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		private string m_sClip;
-
+		// Nothing is animated here.
 		public void CrossFade(string iAnimation)
 		{
-			m_sClip = iAnimation;
 		}
-
-		public bool IsPlaying(string iAnimation) => m_sClip == iAnimation;
 	}
 
 	public class AudioSource : Behaviour

@@ -20,9 +20,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None,
-		Escape,
-		Return,
-		Space
+		Escape
 	}
 
 	// Input of the current frame, filled by the Engine.
