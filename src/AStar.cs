@@ -35,13 +35,15 @@ public class AStar
 		m_LevelMatrixColumn = m_LevelMatrix.GetLength(1);
 		m_LevelMatrixRow 	= m_LevelMatrix.GetLength(0);
 	  
-		// Ends when the current tile has the end's coordinates, or when the closed list is nearly
-		// full.
+		// Ends when the current tile has the end's coordinates, when it is a dead end, or when the
+		// closed list is nearly full.
 		while((actualTileAnalysed.x != i_End.x || actualTileAnalysed.y != i_End.y) && m_CloseListSize < m_CloseList.Length - 2)
 		{
 			Utils.Log("Loop "+iCloseStackIndex);
-			// Reset each step so only this step's neighbours compete for the next slot.
+			// Reset each step so only this step's neighbours compete for the next slot, which is
+			// cleared of any tile an earlier search left there.
 			m_MinFCost = 10000;
+			m_CloseList[iCloseStackIndex] = null;
 			int offsetOnX =0;
 			int offsetOnY =0;
 			
@@ -165,6 +167,12 @@ public class AStar
 			}
 			
 			actualTileAnalysed = m_CloseList[iCloseStackIndex];
+			// No free, unvisited neighbour: the search ends at this dead end, which is then the
+			// last tile of the returned path.
+			if(actualTileAnalysed == null)
+			{
+				break;
+			}
 			iCloseStackIndex++;
 			m_CloseListSize++;
 			

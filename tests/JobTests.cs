@@ -223,6 +223,14 @@ public class JobTests {
 			Assert.True(System.Math.Abs(aPath[k].x - aPath[k - 1].x) <= 1 && System.Math.Abs(aPath[k].y - aPath[k - 1].y) <= 1);
 		}
 		Assert.Same(aGrid[2, 2], aPath[cAStar.m_CloseListSize - 1]);
+		
+		// An enclosed start ends the search there, with no tile left from the search before.
+		aGrid[0, 1].IsOccupied = true;
+		aGrid[1, 0].IsOccupied = true;
+		aPath = cAStar.ComputePath(aGrid, aGrid[0, 0], aGrid[2, 2]);
+		Assert.Equal(1, cAStar.m_CloseListSize);
+		Assert.Same(aGrid[0, 0], aPath[0]);
+		Assert.Null(aPath[1]);
 	}
 	
 	[Fact]
