@@ -25,12 +25,12 @@ public class GameDataRepository {
 	 */
 	public static int LoadDataInformation()
 	{
-		// Return codes: 0 loaded, 1 file was corrupt and deleted, 2 file could not be created, 5
-		// already called.
+		// Return codes: 0 loaded, 1 file was corrupt, deleted and rebuilt, 2 file could not be
+		// created, 5 already called.
 		if(!m_bAlreadyLoaded)
 		{
-				// The flag is set before any file work, so any later call returns 5 even when this
-				// one returned 1 or 2 and the document is still empty.
+				// The flag is set before any file work, so any later call returns 5 whatever this
+				// one returned.
 				m_bAlreadyLoaded=true;
 				if(File.Exists(m_sFileName))
 				{
@@ -41,10 +41,12 @@ public class GameDataRepository {
 					}
 					catch(XmlException)
 					{ // the xml file is not valid!
-						// Only the file is removed. The document stays empty for the rest of the
-						// run, because the flag blocks a retry.
+						// The file is removed, what Load read before the fault is dropped, and the
+						// default tree is built and saved again, as on a first run.
 						System.IO.File.Delete(m_sFileName);
-						return 1; // The .xml file is corrupted, it has been deleted
+						m_xmlDoc.RemoveAll();
+						CreateFirstXMLIstance();
+						return 1; // The .xml file is corrupted, it has been deleted and rebuilt
 					}
 				}
 				else
@@ -216,7 +218,7 @@ public class GameDataRepository {
 		iPowerUpEle4.SetAttribute("SpriteName", "powerup_invisibility_1");
 		iPowerUpEle4.SetAttribute("Duration", "5");
 		
-		// This second Save writes the finished tree over the empty file.
+		// This Save writes the finished tree over the empty file.
 		m_xmlDoc.Save(m_sFileName);
 
 	}

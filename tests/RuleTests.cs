@@ -8,7 +8,7 @@ using Xunit;
 public class RuleTests {
 	
 	[Fact]
-	public void LoadDataInformation_CreatesLoadsOnceAndDeletesACorruptFile() {
+	public void LoadDataInformation_CreatesLoadsOnceAndRebuildsACorruptFile() {
 		string sDataPath = Host.NewDataPath();
 		string sSaveFile = Path.Combine(sDataPath, "data.xml");
 		Assert.Contains("debug label \"0\"", Host.RunProcess(sDataPath, "frames 1"));
@@ -18,7 +18,7 @@ public class RuleTests {
 		Assert.Contains("debug label \"5\"", sOutput);
 		File.WriteAllText(sSaveFile, "<SAVE><LEVEL");
 		Assert.Contains("debug label \"1\"", Host.RunProcess(sDataPath, "frames 1"));
-		Assert.False(File.Exists(sSaveFile));
+		Assert.Contains("<USERINFORMATION Coins=\"0\" />", File.ReadAllText(sSaveFile));
 	}
 	
 	[Fact]
