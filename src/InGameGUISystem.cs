@@ -75,8 +75,10 @@ public class InGameGUISystem : MonoBehaviour {
 	void Update () {
 		if(m_bIsCoinAnStarted && (Time.time > m_fCoinNextTime)){
 		  
-			int lUpdateCoinsLabel = (int)Mathf.Lerp(m_iCoinsCurrentValue,m_iCointsToReach, Time.time);
+			// Counts one coin a frame from the current value toward the total.
+			int lUpdateCoinsLabel = (int)Mathf.MoveTowards(m_iCoinsCurrentValue,m_iCointsToReach, 1.0f);
 			m_uiCoinsLabel.text = lUpdateCoinsLabel.ToString() + " coins";
+			m_iCoinsCurrentValue = lUpdateCoinsLabel;
 			
 			if(m_iCointsToReach == m_iCoinsCurrentValue){
 				m_bIsCoinAnStarted = false;

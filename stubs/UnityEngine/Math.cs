@@ -116,6 +116,7 @@ namespace UnityEngine
 		static public float Sqrt(float iValue) => MathF.Sqrt(iValue);
 		static public float Abs(float iValue) => MathF.Abs(iValue);
 		static public int Abs(int iValue) => Math.Abs(iValue);
+		static public float MoveTowards(float iCurrent, float iTarget, float iMaxDelta) => Abs(iTarget - iCurrent) <= iMaxDelta ? iTarget : iCurrent + MathF.Sign(iTarget - iCurrent) * iMaxDelta;
 		static public float Clamp01(float iValue) => iValue < 0f ? 0f : (iValue > 1f ? 1f : iValue);
 	}
 
