@@ -18,6 +18,6 @@ public class GUIDebugLog : MonoBehaviour {
 	static public void AddText(string iText)
 	{
 		// Finds the object named "DebugLabel" on every call and appends with no separator.
-		GameObject.Find("DebugLabel").gameObject.GetComponent<UILabel>().text += iText;
+		GameObject.Find("DebugLabel").GetComponent<UILabel>().text += iText;
 	}
 }

@@ -57,7 +57,7 @@ public class OutroLevelGameState : IGameState {
             //View port adjust
             if (!m_bZooming) {
                 //Zoom on player
-                m_goProtagonistAn.GetComponent<Animation>().GetComponent<Animation>().CrossFade("idle_statico");
+                m_goProtagonistAn.GetComponent<Animation>().CrossFade("idle_statico");
                 // Tilts the camera by 9 degrees per second while zooming.
                 m_RotatioX -= Time.deltaTime * 9.0f;
                 // Lerp by a fraction of the remaining gap slows as it nears the target, so the end
@@ -68,7 +68,7 @@ public class OutroLevelGameState : IGameState {
 
                 // Only the z gap is checked; x and y are not part of the end condition.
                 float fDistance = m_vTarget.z - m_vCurrentCameraPosition.z;
-                if (fDistance < ((m_fDistance * 1.3f)))
+                if (fDistance < m_fDistance * 1.3f)
                     m_bZooming = true;
             }  else if (!m_bAnimation) {
                 // Walks until within 1 unit of the end point; an exact match could be overshot
@@ -76,9 +76,9 @@ public class OutroLevelGameState : IGameState {
                 if (Vector3.Distance(m_goProtagonist.transform.position, m_vEndAnimationPoint) > 1.0f) {
                     m_goProtagonist.transform.position += m_vDirection * m_fSpeed * Time.deltaTime;
                     m_goProtagonist.transform.forward = m_vDirection;
-                    m_goProtagonistAn.GetComponent<Animation>().GetComponent<Animation>().CrossFade("sneak");
+                    m_goProtagonistAn.GetComponent<Animation>().CrossFade("sneak");
                 } else {
-                    m_goProtagonistAn.GetComponent<Animation>().GetComponent<Animation>().CrossFade("idle_statico");
+                    m_goProtagonistAn.GetComponent<Animation>().CrossFade("idle_statico");
                     m_bAnimation = true;
                 }
             }

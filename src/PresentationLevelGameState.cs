@@ -123,9 +123,9 @@ public class PresentationLevelGameState : IGameState {
         if (Vector3.Distance(m_goProtagonist.transform.position, m_vTargetProtagonist) > 2.0f) {
             m_goProtagonist.transform.position += m_vDirection * m_fSpeed * Time.deltaTime;
             m_goProtagonist.transform.forward = m_vDirection;
-            m_goProtagonistAn.GetComponent<Animation>().GetComponent<Animation>().CrossFade("sneak");
+            m_goProtagonistAn.GetComponent<Animation>().CrossFade("sneak");
         } else {
-            m_goProtagonistAn.GetComponent<Animation>().GetComponent<Animation>().CrossFade("idle_statico");
+            m_goProtagonistAn.GetComponent<Animation>().CrossFade("idle_statico");
             
             // Reread here so the play position reflects the camera component once the player has
             // arrived.

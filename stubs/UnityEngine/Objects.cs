@@ -29,7 +29,6 @@ namespace UnityEngine
 		}
 
 		public Transform transform => m_tTransform;
-		public GameObject gameObject => this;
 		public bool activeSelf => m_bActive;
 		public bool activeInHierarchy => m_bActive && (m_tTransform.parent == null || m_tTransform.parent.gameObject.activeInHierarchy);
 
