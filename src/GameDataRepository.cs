@@ -164,11 +164,11 @@ public class GameDataRepository {
 		AddLevelNewXML(iLevelInfoElements, "level_w1_l15", "CK_WORLD_SECRETS", "2", "125","0");
 
 		// Now we create the POWERUP tags!
-		XmlElement iUpupEquipedElements=(XmlElement)iRootTag.AppendChild(m_xmlDoc.CreateElement("POWERUP_EQUIPED"));
+		XmlElement iPowerUpEquipedElements=(XmlElement)iRootTag.AppendChild(m_xmlDoc.CreateElement("POWERUP_EQUIPED"));
 		// All three slots start at "0", which matches none of the shop ids (1 to 4) below.
-		iUpupEquipedElements.SetAttribute("Slot1","0");
-		iUpupEquipedElements.SetAttribute("Slot2","0");
-		iUpupEquipedElements.SetAttribute("Slot3","0");
+		iPowerUpEquipedElements.SetAttribute("Slot1","0");
+		iPowerUpEquipedElements.SetAttribute("Slot2","0");
+		iPowerUpEquipedElements.SetAttribute("Slot3","0");
 		
 		XmlElement iPowerupElements=(XmlElement)iRootTag.AppendChild(m_xmlDoc.CreateElement("POWERUP_SHOP"));
 		XmlElement iPowerUpEle=(XmlElement)iPowerupElements.AppendChild(m_xmlDoc.CreateElement("POWERUP"));

@@ -23,10 +23,10 @@ public class GamePauseGameState : IGameState {
         Time.timeScale = 0.0f;
         int iNumberOfRupeeTaken = m_cGameplayStatus.CurrentGameLevelInfo.NumberOfRupeeTaken;
         // Shown as "killed/total", e.g. 3 killed of 8 gives "3/8".
-        string bNumberOfEnemiesKilledAndTotal = m_cGameplayStatus.CurrentGameLevelInfo.NumberOfEnemiesKilled + "/" + m_cGameplayStatus.CurrentGameLevelInfo.NumberOfEnemiesIntoLevel;
+        string strNumberOfEnemiesKilledAndTotal = m_cGameplayStatus.CurrentGameLevelInfo.NumberOfEnemiesKilled + "/" + m_cGameplayStatus.CurrentGameLevelInfo.NumberOfEnemiesIntoLevel;
         bool bStealthTrophyObtained = m_cGameplayStatus.CurrentGameLevelInfo.StealthThropy;
         string strNewRecordTime = m_cGameplayStatus.CurrentGameLevelInfo.MyBestTime;
-        m_cInGameGUISystem.SetPauseMenuParams(strNewRecordTime, iNumberOfRupeeTaken, bNumberOfEnemiesKilledAndTotal, bStealthTrophyObtained);
+        m_cInGameGUISystem.SetPauseMenuParams(strNewRecordTime, iNumberOfRupeeTaken, strNumberOfEnemiesKilledAndTotal, bStealthTrophyObtained);
         m_cInGameGUISystem.ShowPauseMenu(true);
     }
     public override void         UpdateState() {

@@ -144,7 +144,7 @@ public class InGameGUISystem : MonoBehaviour {
 		UISprite lPtrSpriteRupee1 = m_guiPausePanel.transform.FindChild("RupeeTaken1").GetComponent<UISprite>();
 		UISprite lPtrSpriteRupee2 = m_guiPausePanel.transform.FindChild("RupeeTaken2").GetComponent<UISprite>();
 		UISprite lPtrSpriteRupee3 = m_guiPausePanel.transform.FindChild("RupeeTaken3").GetComponent<UISprite>();
-		UISprite lPtrTahlethOn    = m_guiPausePanel.transform.FindChild("StealthThropyIcon").GetComponent<UISprite>();
+		UISprite lPtrSpriteStealth = m_guiPausePanel.transform.FindChild("StealthThropyIcon").GetComponent<UISprite>();
 		
 		lPtrLabelBestTime.text     = iBestTime;
 		lPtrLabelEnemyKilled.text  = iEnemiesKilled;
@@ -178,9 +178,9 @@ public class InGameGUISystem : MonoBehaviour {
 		}
 		
 		if(iStealthThropy) {
-			lPtrTahlethOn.spriteName = "stealth_icon";
+			lPtrSpriteStealth.spriteName = "stealth_icon";
 		}else {
-			lPtrTahlethOn.spriteName = "stealth_off";
+			lPtrSpriteStealth.spriteName = "stealth_off";
 		}
 	}
 	

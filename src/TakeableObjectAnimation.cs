@@ -29,8 +29,8 @@ public class TakeableObjectAnimation : MonoBehaviour
 	protected float m_fRaiseToSkySpeed = 8; 
 
 	protected GameObject m_goProtagonist;
-	protected GameObject m_goFaceAO;
-	protected Vector3 m_vFaceAOPosition;
+	protected GameObject m_goFakeAO;
+	protected Vector3 m_vFakeAOPosition;
 	protected Vector3 m_vFakeAOScale;
 
 	protected bool m_bMessageSent = false;
@@ -45,9 +45,9 @@ public class TakeableObjectAnimation : MonoBehaviour
 		// Expects a child named fake_AO, plus Protagonist and Level objects in the scene.
 		m_vCurrentPosition = transform.position;
 		m_goProtagonist = GameObject.Find("Protagonist");
-		m_goFaceAO = transform.FindChild("fake_AO").gameObject;
-		m_vFaceAOPosition = m_goFaceAO.transform.position;
-		m_vFakeAOScale = m_goFaceAO.transform.localScale;
+		m_goFakeAO = transform.FindChild("fake_AO").gameObject;
+		m_vFakeAOPosition = m_goFakeAO.transform.position;
+		m_vFakeAOScale = m_goFakeAO.transform.localScale;
 		m_cGameplayStatus = GameObject.Find("Level").GetComponent<GameplayStatus>();
 		m_sStateArgment.AddArgment(name);
 	}
@@ -57,7 +57,7 @@ public class TakeableObjectAnimation : MonoBehaviour
 	{
 		// Pins the fake_AO child to its starting world position so it does not spin or move with
 		// the parent.
-		m_goFaceAO.transform.position = m_vFaceAOPosition;
+		m_goFakeAO.transform.position = m_vFakeAOPosition;
 
 		switch(m_enCurrentState)
 		{
