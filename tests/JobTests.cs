@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job of the game, played through the host's scenes and commands.
+/// One test for each thing the game does, played through the host's scenes and commands.
 /// </summary>
 public class JobTests {
 	
